@@ -115,7 +115,7 @@ public class playerScript : MonoBehaviour {
 		}
 
 		//---------startAppAds------------
-		if (PlayerPrefs.GetInt ("play") == 1) 
+		if (isPlaying)
 		{
 			// The "deads" counter counts playing-mode loads. When it reaches fDeads, an ad is
 			// shown and the counter goes back to 0. With fDeads at 3, the ad appears on every
