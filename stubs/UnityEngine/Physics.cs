@@ -46,7 +46,7 @@ namespace UnityEngine
         Vector3 Half()
         {
             var s = transform.lossyScale;
-            return new Vector3(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2);
+            return new Vector3(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2, Math.Abs(size.z * s.z) / 2);
         }
 
         static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y;
@@ -59,17 +59,19 @@ namespace UnityEngine
             return Math.Abs(Dot(d, axes[0])) <= half.x && Math.Abs(Dot(d, axes[1])) <= half.y;
         }
 
-        // Separating axes: the boxes meet unless their shadows part on one of the four box axes.
+        // Separating axes: the boxes meet unless they part in z or their shadows part on one of the
+        // four box axes; boxes that only touch don't meet.
         internal bool Meets(Collider other)
         {
             var d = other.transform.position - transform.position;
             Vector3[] a = Axes(), b = other.Axes();
             Vector3 ha = Half(), hb = other.Half();
+            if (Math.Abs(d.z) >= ha.z + hb.z) return false;
             foreach (var axis in a.Concat(b))
             {
                 var reach = ha.x * Math.Abs(Dot(a[0], axis)) + ha.y * Math.Abs(Dot(a[1], axis))
                           + hb.x * Math.Abs(Dot(b[0], axis)) + hb.y * Math.Abs(Dot(b[1], axis));
-                if (Math.Abs(Dot(d, axis)) > reach) return false;
+                if (Math.Abs(Dot(d, axis)) >= reach) return false;
             }
             return true;
         }
