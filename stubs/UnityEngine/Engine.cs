@@ -125,7 +125,7 @@ namespace UnityEngine
                 if (body.bodyType != RigidbodyType2D.Static)
                     body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             }
-            var colliders = Live<Collider>().ToList();
+            var colliders = Live<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             foreach (var a in colliders.Where(c => c.isTrigger))
                 foreach (var b in colliders)

@@ -49,7 +49,6 @@ namespace UnityEngine
             var copy = new GameObject(source.name) { tag = source.tag };
             map[source] = copy;
             map[source.transform] = copy.transform;
-            copy.transform.localScale = source.transform.localScale;
             copy.transform.CopyLocal(source.transform, parent);
             foreach (var component in source.components)
             {

@@ -90,6 +90,7 @@ namespace UnityEngine
             Attach(newParent);
             local = source.local;
             angle = source.angle;
+            scale = source.scale;
         }
 
         /// <summary>A direct child by name.</summary>
