@@ -68,7 +68,8 @@ namespace UnityEngine
         /// <summary>The key reads as tapped in the next frame.</summary>
         public static void Key(string name) => keys.Add(name);
 
-        /// <summary>Destroys every scene object and runs the builder of that build index.</summary>
+        /// <summary>Destroys every scene object, runs the builder of that build index and enables the new behaviours;
+        /// they start in the next frame.</summary>
         public static void Load(int index)
         {
             levelAsked = null;
@@ -82,6 +83,7 @@ namespace UnityEngine
             touching.Clear();
             Application.loadedLevel = index;
             build();
+            foreach (var b in Live<Behaviour>()) Enable(b);
             Loaded?.Invoke(index);
         }
 
@@ -91,7 +93,7 @@ namespace UnityEngine
             List<Behaviour> fresh;
             while ((fresh = Live<Behaviour>().Where(b => !b.started).ToList()).Count > 0)
             {
-                foreach (var b in fresh) { b.started = b.enabledCalled = true; Call(b, "OnEnable"); }
+                foreach (var b in fresh) { b.started = true; Enable(b); }
                 foreach (var b in fresh) Call(b, "Start");
                 Flush();
             }
@@ -106,6 +108,13 @@ namespace UnityEngine
             Phase("Update");
             keys.Clear();
             if (levelAsked is int level) Load(level);
+        }
+
+        static void Enable(Behaviour b)
+        {
+            if (b.enabledCalled) return;
+            b.enabledCalled = true;
+            Call(b, "OnEnable");
         }
 
         static void Phase(string callback)
