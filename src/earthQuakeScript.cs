@@ -47,7 +47,7 @@ public class earthQuakeScript : MonoBehaviour
             (positions[System.Convert.ToInt16(time)].y - transform.position.y) / ((System.Convert.ToInt16(time) + 1) - time),
             0);
         // Pressing K deletes the saved "uploudedLevel" key.
-        if (Input.GetKeyDown("K"))
+        if (Input.GetKeyDown("k"))
         {
             PlayerPrefs.DeleteKey("uploudedLevel");
         }

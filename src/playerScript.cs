@@ -550,7 +550,7 @@ public class playerScript : MonoBehaviour {
 			
 
 		// objectHit is assigned only when a raycast hits. Before the first hit it is null.
-		if(objectHit.gameObject.tag != "baze")
+		if(objectHit == null || objectHit.gameObject.tag != "baze")
 		{
 			passed = false;
 		}
@@ -591,7 +591,7 @@ public class playerScript : MonoBehaviour {
 
 
 
-		if (bPlay.GetComponent<buttonDetect>().thing == true && isPlaying == false && PlayerPrefs.GetInt("play") == 0 ) 
+		if (isPlaying == false && bPlay.GetComponent<buttonDetect>().thing == true && PlayerPrefs.GetInt("play") == 0 ) 
 		{
 			saving = true;
 			PlayerPrefs.SetInt("play", 1);

@@ -68,6 +68,15 @@ public class BuildingTests : Game
         Assert.Same(Player.wood, Player.pBlock);
         Pick(0);
         Assert.Equal(0, Player.item);
+
+        Play();
+        Pick(2);
+        Assert.Equal(2, Player.item);
+
+        Engine.Point(500, 500);
+        Engine.Load(1);
+        Pick(1);
+        Assert.Equal(1, Player.item);
     }
 
     [Fact]
