@@ -22,7 +22,7 @@ public class blockPointScript : MonoBehaviour
             gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         }
 
-        // Slots are filled by blockScript.ObjectHitConstructor; this point is destroyed only when
+        // Slots are filled by playerScript.ObjectHitConstructor; this point is destroyed only when
         // every slot is null.
         if (objects[0] == null
             && objects[1] == null

@@ -49,12 +49,12 @@ public class blockScript : MonoBehaviour
     }
     void OnMouseDown(){thing = true;}
     /// <summary>
-    /// Puts ter into the first free slot of ted's 16; if all slots are full, nothing is stored.
+    /// Puts image into the first free slot of point's 16; if all slots are full, nothing is stored.
     /// </summary>
-    public static void ObjectHitConstructor(GameObject ted,GameObject ter){        
+    public static void ObjectHitConstructor(GameObject point,GameObject image){        
         for (int a = 0; a < 16; a++) { 
-            if(ted.GetComponent<blockPointScript>().objects[a] == null) { 
-                ted.GetComponent<blockPointScript>().objects[a] = ter;
+            if(point.GetComponent<blockPointScript>().objects[a] == null) { 
+                point.GetComponent<blockPointScript>().objects[a] = image;
                 break;
             } 
         }

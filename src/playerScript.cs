@@ -623,13 +623,13 @@ public class playerScript : MonoBehaviour {
 	/// Stores the beam image in the first free slot of the point's 16-entry objects list. If all
 	/// slots are full, it is silently not added.
 	/// </summary>
-	public static void ObjectHitConstructor(GameObject ted, GameObject ter)
+	public static void ObjectHitConstructor(GameObject point, GameObject image)
 	{
 		for (int i = 0; i < 16; i++)
 		{
-			if (ted.GetComponent<blockPointScript>().objects[i] == null)
+			if (point.GetComponent<blockPointScript>().objects[i] == null)
 			{
-				ted.GetComponent<blockPointScript>().objects[i] = ter;
+				point.GetComponent<blockPointScript>().objects[i] = image;
 				break;
 			}
 		}
