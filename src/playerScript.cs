@@ -826,7 +826,7 @@ public class playerScript : MonoBehaviour {
 
 
 				int j = 0;
-				bool lastTrue = false;
+				bool anchorFound = false;
 				// Reuses an existing anchor at the start point so that joined beams share one
 				// body. Otherwise the beam's own "joint" becomes a new anchor for beams restored
 				// later.
@@ -835,7 +835,7 @@ public class playerScript : MonoBehaviour {
 					// This compares exact Vector3 values. jointXYZ z is 0 for the cached anchors.
 					if (tbl.transform.position == jointXYZ[j] & jointObj[j] != null)
 					{
-						lastTrue = true;
+						anchorFound = true;
 						Debug.Log("joint__lastTrue:"+i);
 						break;
 					}
@@ -843,7 +843,7 @@ public class playerScript : MonoBehaviour {
 				}
 				
 				
-				if (lastTrue == true)
+				if (anchorFound == true)
 				{
 					Destroy(tbl.transform.Find("joint").gameObject);
 					jjoint = jointObj[j].transform;
@@ -998,7 +998,7 @@ public class playerScript : MonoBehaviour {
 						tbl.transform.Find("joint").localPosition = new Vector3(0f,0f,0f);
 					}
 					
-					lastTrue = false;
+					anchorFound = false;
 
 					j = 0;
 					while (j < 200)
@@ -1007,18 +1007,18 @@ public class playerScript : MonoBehaviour {
 						// exact positions.
 						if ( PlayerPrefs.GetInt("i" + Convert.ToString(i) + "endx") == Convert.ToInt16(jointXYZ[j].x) & PlayerPrefs.GetInt("i" + Convert.ToString(i) + "endy") == Convert.ToInt16(jointXYZ[j].y) & jointObj[j] != null)
 						{
-							lastTrue = true;
+							anchorFound = true;
 							Debug.Log("jointF__lastTrue:"+i);
 							break;
 						}
 						j++;
 					}
 
-					Debug.Log("jointF_______TorF_1:"+i+"____"+Convert.ToString(lastTrue));
+					Debug.Log("jointF_______TorF_1:"+i+"____"+Convert.ToString(anchorFound));
 					
 					//generating codes
 					{
-						if (lastTrue == true)
+						if (anchorFound == true)
 						{
 							Destroy(tbl.transform.Find("jointF").gameObject);
 							jjoint = jointObj[j].transform;
