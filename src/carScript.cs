@@ -16,8 +16,7 @@ public class carScript : MonoBehaviour {
         rPos = transform.position.x;
         if (quakeObject.GetComponent<earthQuakeScript>().QuakeLevel > 0)
         {
-            Vector3 store = transform.position;
-            if(store.y > minPosition){
+            if(transform.position.y > minPosition){
                 gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(new Vector2(speed * Time.deltaTime, 0));
             }
         }

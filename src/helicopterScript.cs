@@ -24,7 +24,7 @@ public class helicopterScript : MonoBehaviour {
         else { s = Point.transform.position.x - transform.position.x; }
         // Tilt limit grows with horizontal distance and can go negative near the point; e.g.
         // realRote 2 and s 10 give 2*10-10 = 10 degrees.
-        maxRote = realRote * (s * 1f) - 10;
+        maxRote = realRote * s - 10;
         if (time <= maxT && transform.position.y >= Point.transform.position.y + 1) {
             // Shrinking and growing the rotor's x scale between 0.1 and 2 mimics spinning.
             if (rotRegim == 0)

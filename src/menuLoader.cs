@@ -23,7 +23,7 @@ public class menuLoader : MonoBehaviour {
 		// The key is the previous level number followed by "star"; a missing key reads as 0 and
 		// keeps the level closed.
 		if(PlayerPrefs.GetInt(System.Convert.ToString(level-1)+"star")==1 || 
-		PlayerPrefs.GetInt(System.Convert.ToString(level-1+"star"))==2 || 
+		PlayerPrefs.GetInt(System.Convert.ToString(level-1)+"star")==2 || 
 		PlayerPrefs.GetInt(System.Convert.ToString(level-1)+"star")==3){
             Application.LoadLevel(level);
 		}

@@ -22,18 +22,18 @@ public class myJoint : MonoBehaviour
             // from them.
             if (played == false)
             {
-                startJoi = joint.transform.position - gameObject.transform.parent.transform.Find("image").transform.position;
+                startJoi = joint.transform.position - transform.parent.Find("image").position;
                 // jointF uses its local position against the world position of "image", and the
                 // later correction uses the same mix, so both lines must change together.
-                startJoiF = jointF.transform.localPosition - gameObject.transform.parent.transform.Find("image").transform.position;
+                startJoiF = jointF.transform.localPosition - transform.parent.Find("image").position;
                 played = true;
             }
             else
             {
                 // Velocity is proportional to the drift, e.g. a drift of 0.1 with strength 50
                 // gives a speed of 5 back.
-                joint.GetComponent<Rigidbody2D>().velocity = -(joint.transform.position - gameObject.transform.parent.transform.Find("image").transform.position - startJoi) * strength;
-                jointF.GetComponent<Rigidbody2D>().velocity = -(jointF.transform.localPosition - gameObject.transform.parent.transform.Find("image").transform.position - startJoiF) * strength;
+                joint.GetComponent<Rigidbody2D>().velocity = -(joint.transform.position - transform.parent.Find("image").position - startJoi) * strength;
+                jointF.GetComponent<Rigidbody2D>().velocity = -(jointF.transform.localPosition - transform.parent.Find("image").position - startJoiF) * strength;
             }
         }
     }

@@ -378,7 +378,7 @@ public class playerScript : MonoBehaviour {
 									thisJoint.anchor = new Vector3(-0.386f, 0, 0);
 									secJoint.anchor = new Vector3(0.386f, 0, 0);
 								}
-								else if (thisJoint.gameObject.transform.localScale.x > 1.2 & thisJoint.gameObject.gameObject.transform.localScale.x < 1.4)
+								else if (thisJoint.gameObject.transform.localScale.x > 1.2 & thisJoint.gameObject.transform.localScale.x < 1.4)
 								{
 									thisJoint.anchor = new Vector3(-0.55f, 0, 0);
 									secJoint.anchor = new Vector3(0.55f, 0, 0);
@@ -400,11 +400,11 @@ public class playerScript : MonoBehaviour {
 							tBlock.transform.Find("image").SetParent(null);
 							if (tBlock.transform.Find("joint"))
 							{
-							tBlock.transform.Find("joint").transform.SetParent(null);
+							tBlock.transform.Find("joint").SetParent(null);
 							}
 							if (tBlock.transform.Find("jointF"))
 							{
-							tBlock.transform.Find("jointF").transform.SetParent(null);
+							tBlock.transform.Find("jointF").SetParent(null);
 							}
 							// Resets the state so the next "baze" hover starts a new beam.
 							// "passed" holds until the pointer leaves "baze".
@@ -641,7 +641,7 @@ public class playerScript : MonoBehaviour {
 	/// </summary>
 	public static void BlocksEnter (GameObject [,] blocks, GameObject block, GameObject end, int [] items, int item)
 	{
-		for (int i = 0; i < (99); i++)
+		for (int i = 0; i < 99; i++)
 		{
 			if(blocks[i,0] == null)
 			{
@@ -660,13 +660,13 @@ public class playerScript : MonoBehaviour {
 	/// </summary>
 	public static void BlocksDelete (GameObject [,] blocks, GameObject block, int [] items)
 	{
-		for (int i = 0; i < (100); i++)
+		for (int i = 0; i < 100; i++)
 		{
 			if(blocks[i,2] == block)
 			{
 				// The shift stops at 98, so it never copies row 99 into 98. Row 99 is then
 				// cleared.
-				for (; i < (98); i++)
+				for (; i < 98; i++)
 				{
 					blocks[i,0] = blocks[i+1,0];
 					blocks[i,1] = blocks[i+1,1];
@@ -690,7 +690,7 @@ public class playerScript : MonoBehaviour {
 		PlayerPrefs.SetInt("level", Application.loadedLevel);
 		PlayerPrefs.SetInt("uploudedLevel", Application.loadedLevel);
 
-		for (int i = 0; i < (100); i++)
+		for (int i = 0; i < 100; i++)
 		{
 			if (blocks [i,0] != null)
 			{
@@ -717,7 +717,7 @@ public class playerScript : MonoBehaviour {
 	
 	public static void BlocksRemoving()
 	{
-		for (int i = 0; i != (100); i++) 
+		for (int i = 0; i != 100; i++) 
 		{
 			PlayerPrefs.DeleteKey ("i" + Convert.ToString (i) + "blockx");
 			PlayerPrefs.DeleteKey ("i" + Convert.ToString (i) + "blocky");
@@ -1088,7 +1088,7 @@ public class playerScript : MonoBehaviour {
 								tjoint.anchor = new Vector3(-0.386f, 0, 0);
 								sjoint.anchor = new Vector3(0.386f, 0, 0);
 							}
-							else if (tjoint.gameObject.transform.localScale.x > 1.2 & tjoint.gameObject.gameObject.transform.localScale.x < 1.4)
+							else if (tjoint.gameObject.transform.localScale.x > 1.2 & tjoint.gameObject.transform.localScale.x < 1.4)
 							{
 								tjoint.anchor = new Vector3(-0.55f, 0, 0);
 								sjoint.anchor = new Vector3(0.55f, 0, 0);
@@ -1107,11 +1107,11 @@ public class playerScript : MonoBehaviour {
 						tbl.transform.Find("image").SetParent(null);
 						if (tbl.transform.Find("joint"))
 						{
-							tbl.transform.Find("joint").transform.SetParent(null);
+							tbl.transform.Find("joint").SetParent(null);
 						}
 						if (tbl.transform.Find("jointF"))
 						{
-							tbl.transform.Find("jointF").transform.SetParent(null);
+							tbl.transform.Find("jointF").SetParent(null);
 						}
 						
 						Debug.Log("jiont_" + i + "_______cool");
