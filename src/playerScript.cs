@@ -302,9 +302,9 @@ public class playerScript : MonoBehaviour {
 							
 
 							
-							// Length is rounded to 5 decimal places, then scaled by 1.3 for the
-							// image width. Example: a length of 2 gives an x scale of 2.6 and a
-							// local x of 1, which centres the image between the ends.
+							// The x scale is the length cut to whole units (integer division) times
+							// 1.3, and the local x is half the length to 5 decimal places. Example:
+							// a length of 2 gives an x scale of 2.6 and a local x of 1.
 							tBlock.transform.Find("image").localScale = (new Vector3((Convert.ToInt32(System.Math.Sqrt(deltaX*deltaX + deltaY*deltaY)*100000))/100000*1.3f, 0.15F, 1));
 							tBlock.transform.Find("image").localPosition = (new Vector3((Convert.ToInt32(System.Math.Sqrt(deltaX*deltaX + deltaY*deltaY)*100000))/200000f, 0, 0));
 
